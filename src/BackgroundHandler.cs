@@ -69,6 +69,7 @@ public class BackgroundHandler 			 : MonoBehaviour
 			Transform obs = Instantiate(_bgObjects[i],new Vector3(0,10,0),Quaternion.identity) as Transform;
 			_backgroundObjectRandomizers[i] = obs.gameObject.GetComponent(typeof(BackgroundObjectRandomizer)) as BackgroundObjectRandomizer;
 		}
+		reset();
 	}
 	
 	

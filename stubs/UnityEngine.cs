@@ -770,7 +770,7 @@ namespace UnityEngine
 				pair.Item1.gameObject.SendMessage("OnTriggerEnter", pair.Item2, SendMessageOptions.DontRequireReceiver);
 				pair.Item2.gameObject.SendMessage("OnTriggerEnter", pair.Item1, SendMessageOptions.DontRequireReceiver);
 			}
-			_touching = now;
+			_touching = new HashSet<Tuple<Collider, Collider>>(now.Where(p => p.Item1.gameObject.live && p.Item2.gameObject.live));
 		}
 
 		static void DestroyPending()
