@@ -1,14 +1,22 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 // Starts Robo Surf on the engine stand-in: the menu, a character, play, then a run
 // played with taps and swipes until it ends. The same input gives the same run.
 public static class Program
 {
+	// a hazard low ahead of the surfer: time to jump
+	static bool HazardAhead(SpriteManager manager)
+	{
+		return manager.sprites.Any(s => s.client && s.client.active && !s.hidden && s.client.GetComponent<Hazardous>()
+			&& s.client.transform.position.x - Player.PLAYER_X > 0.5f && s.client.transform.position.x - Player.PLAYER_X < 3 && s.client.transform.position.y < -0.5f);
+	}
+
 	public static int Main()
 	{
 		Scenes.Register();
-		UnityEngine.Random.seed = 3;
+		UnityEngine.Random.seed = 1;
 		Application.LoadLevel("menu");
 		Scenes.Run(1);
 		Scenes.Press("Walkie Tonky");
@@ -17,6 +25,7 @@ public static class Program
 		Scenes.Run(0.5f);
 		Console.WriteLine("level: " + Engine.loadedLevel);
 
+		SpriteManager manager = (SpriteManager)GameObject.Find(" SpriteManager").GetComponent("LinkedSpriteManager");
 		BarGui bar = (BarGui)UnityEngine.Object.FindObjectOfType(typeof(BarGui));
 		ScoreHUD hud = (ScoreHUD)UnityEngine.Object.FindObjectOfType(typeof(ScoreHUD));
 		Scenes.Obj("Reporter", 0, 0).AddComponent<Reporter>();
@@ -27,7 +36,7 @@ public static class Program
 				Scenes.Swipe();
 				Console.WriteLine("swipe: turbo");
 			}
-			else if (frame % 25 == 0)
+			else if (HazardAhead(manager))
 				Scenes.Tap(new Vector3(400, 200, 0));
 			else
 				Engine.Frame(Scenes.STEP);

@@ -98,6 +98,10 @@ public class PlayerTests
 	public void TenWavesEndAtTheTenthLandingWithTheirOwnBest()
 	{
 		Game.Load("game", true);
+		Assert.Equal(40, Game.Find<BackgroundHandler>()._distanceForEachColor);
+		Player.DISTANCE = 450;
+		Scenes.Run(1.5f);
+		Assert.Null(Game.Find<Piranha>());
 		Game.Find<Spawner>().enabled = false;
 		Assert.Equal("10", GameObject.Find("TenWavesCounter").GetComponent<TextMesh>().text);
 		for (int frame = 0; Player.IS_ALIVE && frame < 1000; frame++)

@@ -10,10 +10,13 @@ public class StartTests
 	public void PlayLoadsTheGameAndTheChosenCharacterCrashes()
 	{
 		Game.Load("menu");
+		GameObject music = GameObject.Find("Music");
 		Scenes.Press("Blueberry");
 		Scenes.Press("Play");
 		Scenes.Run(0.3f);
 		Assert.Equal("game", Engine.loadedLevel);
+		Assert.Same(music, MyUnitySingleton.GetInstance().gameObject);
+		Assert.Same(music, GameObject.Find("Music"));
 		Game.HitByGull();
 		Engine.Frame(Scenes.STEP);
 		Sprite robot = Manager.sprites.First(s => s.client.GetComponent<PlayerDies>() && !s.client.GetComponent<PlayerDies>()._board);
