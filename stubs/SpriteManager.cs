@@ -88,20 +88,18 @@ public class Sprite {
 	public Vector2 uvDimensions;
 
 	List<UVAnimation> _anims = new List<UVAnimation>();
+	UVAnimation curAnim;
 	bool _playing;
+	bool _billboarded;
+	float _width, _height;
+	Vector3 _offset;
 
-	public bool billboarded { get; private set; }
 	public Color color { get; private set; }
-	public float width { get; private set; }
-	public float height { get; private set; }
-	public Vector3 offset { get; private set; }
-	public UVAnimation curAnim { get; private set; }
-	public bool animating { get { return _playing; } }
 
 	internal Sprite (SpriteManager manager, GameObject client, bool billboarded) {
 		this.manager = manager;
 		this.client = client;
-		this.billboarded = billboarded;
+		_billboarded = billboarded;
 		color = Color.white;
 	}
 
@@ -110,12 +108,12 @@ public class Sprite {
 	}
 
 	public void SetSizeXY (float w, float h) {
-		width = w;
-		height = h;
+		_width = w;
+		_height = h;
 	}
 
 	public void SetOffset (Vector3 o) {
-		offset = o;
+		_offset = o;
 	}
 
 	public void AddAnimation (UVAnimation anim) {

@@ -260,11 +260,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine._pendingLevel = name; }
 	}
 
-	public static class Debug
-	{
-		public static void Log(object message) { Console.WriteLine(message); }
-	}
-
 	public class YieldInstruction { }
 
 	public class WaitForSeconds : YieldInstruction

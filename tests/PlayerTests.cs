@@ -34,6 +34,7 @@ public class PlayerTests
 		Assert.True(gameOver._numbersText.gameObject.active);
 		Assert.Equal(score + "m", gameOver._numbersText.text);
 		Assert.Equal(score, PlayerPrefs.GetInt(GameOver._bestKey));
+		Assert.True(gameOver._newRecordText.renderer.enabled);
 		Assert.Equal("Restart", gameOver._continueText.text);
 	}
 

@@ -41,7 +41,11 @@ public class StartTests
 		Scenes.Tap(new Vector3(400, 100, 0));
 		Assert.False(Pause._paused);
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal("game", Engine.loadedLevel);
+		Scenes.Tap(new Vector3(10, Screen.height - 10, 0));
+		Assert.True(Pause._paused);
+		Scenes.Tap(Scenes.ScreenPoint(exit.transform.position));
+		Scenes.Run(0.3f);
+		Assert.Equal("menu", Engine.loadedLevel);
 	}
 
 	[Fact]
