@@ -7,10 +7,17 @@ using UnityEngine;
 public static class Program
 {
 	// a hazard low ahead of the surfer: time to jump
-	static bool HazardAhead(SpriteManager manager)
+	// jump a hazard low ahead, unless another waits higher up
+	static bool JumpNow(SpriteManager manager)
 	{
-		return manager.sprites.Any(s => s.client && s.client.active && !s.hidden && s.client.GetComponent<Hazardous>()
-			&& s.client.transform.position.x - Player.PLAYER_X > 0.5f && s.client.transform.position.x - Player.PLAYER_X < 3 && s.client.transform.position.y < -0.5f);
+		return Hazard(manager, 0.5f, 2.5f, -9, -1) && !Hazard(manager, 1, 5, -1, 9);
+	}
+
+	static bool Hazard(SpriteManager manager, float fromX, float toX, float fromY, float toY)
+	{
+		return manager.sprites.Select(s => s.client).Any(c => c && c.active && c.GetComponent<Hazardous>()
+			&& c.transform.position.x - Player.PLAYER_X > fromX && c.transform.position.x - Player.PLAYER_X < toX
+			&& c.transform.position.y > fromY && c.transform.position.y < toY);
 	}
 
 	public static int Main()
@@ -36,7 +43,7 @@ public static class Program
 				Scenes.Swipe();
 				Console.WriteLine("swipe: turbo");
 			}
-			else if (HazardAhead(manager))
+			else if (JumpNow(manager))
 				Scenes.Tap(new Vector3(400, 200, 0));
 			else
 				Engine.Frame(Scenes.STEP);

@@ -128,10 +128,10 @@ public static class Scenes
 		Blinker blinker = Text("TapToPlay", 0, -0.8f, null, "Tap to play").gameObject.AddComponent<Blinker>();
 		blinker._visibleTime = blinker._invisibleTime = 0.5f;
 
-		Button<SetTenWavesOnClick>("Play", 0, 0.5f)._setTenWaves = false;
-		Loader<GenuineCheckLoadOnClick>(GameObject.Find("Play"), "game");
-		Button<SetTenWavesOnClick>("TenWaves", 3, 0.5f)._setTenWaves = true;
-		Loader<LoadOnClick>(GameObject.Find("TenWaves"), "game");
+		Loader<GenuineCheckLoadOnClick>(Button<SetTenWavesOnClick>("Play", 0, 0.5f).gameObject, "game");
+		SetTenWavesOnClick tenWaves = Button<SetTenWavesOnClick>("TenWaves", 3, 0.5f);
+		tenWaves._setTenWaves = true;
+		Loader<LoadOnClick>(tenWaves.gameObject, "game");
 
 		GameObject marker = Obj("Marker", 0, -10);
 		Art<SimpleSpriteLoader>(marker, 1, 200, 128, 128);
@@ -150,7 +150,8 @@ public static class Scenes
 		}
 
 		Button<GotoAppstoreOnClick>("AppStore", 6, 3.5f);
-		Text("RateText", 5, -2, null).gameObject.AddComponent<SetRateText>()._textMesh = GameObject.Find("RateText").GetComponent<TextMesh>();
+		TextMesh rate = Text("RateText", 5, -2, null);
+		rate.gameObject.AddComponent<SetRateText>()._textMesh = rate;
 		Button<SetNeverAskOnClick>("NeverAsk", 6.5f, -3.5f);
 		Button<ShowAchievementsOnClick>("AchievementsButton", -6.5f, 1.5f)._achievementsMenu = achievementsMenu;
 
@@ -173,7 +174,7 @@ public static class Scenes
 		Text("CreditsText", 0, 0, credits.transform, "Robo Surf").gameObject.AddComponent<ScrollToPositionY>()._scrollSpeed = 2;
 	}
 
-	static Transform Hazard(string name, int x, int y, int w, int h, float boxW, float boxH)
+	static Transform Hazard(string name, float boxW, float boxH)
 	{
 		GameObject go = Obj(name, 0, 0);
 		go.AddComponent<Hazardous>();
@@ -183,7 +184,7 @@ public static class Scenes
 
 	static Transform Boss<T>(string name, GameObject dieSound, float boxW, float boxH) where T : MonoBehaviour
 	{
-		Transform boss = Hazard(name, 0, 0, 0, 0, boxW, boxH);
+		Transform boss = Hazard(name, boxW, boxH);
 		boss.gameObject.AddComponent<T>();
 		boss.gameObject.AddComponent<Boss>()._dieSound = dieSound;
 		Sound(boss.gameObject, 0.5f);
@@ -202,7 +203,7 @@ public static class Scenes
 
 	static Transform Gull(bool bat)
 	{
-		Transform gull = Hazard(bat ? "Bat" : "Gull", 0, 0, 0, 0, 1.6f, 1);
+		Transform gull = Hazard(bat ? "Bat" : "Gull", 1.6f, 1);
 		gull.gameObject.tag = "Respawn";
 		gull.gameObject.AddComponent<Gull>()._bat = bat;
 		gull.gameObject.AddComponent<ScoreObject>()._turbo = 0.1f;
@@ -238,7 +239,7 @@ public static class Scenes
 		score._scoreText = Text("Score", 6.5f, 4.3f, hud.transform, "0m");
 		score._totalText = Text("Total", 6.5f, 3.6f, hud.transform);
 		TurboDistanceCounter turboCounter = Text("TurboDistance", 0, 3, hud.transform).gameObject.AddComponent<TurboDistanceCounter>();
-		turboCounter._textMesh = turboCounter.GetComponent<TurboDistanceCounter>().GetComponent<TextMesh>();
+		turboCounter._textMesh = turboCounter.GetComponent<TextMesh>();
 		turboCounter.gameObject.active = false;
 		TurboLostEffect turboLost = Text("TurboLost", 0, 2, hud.transform, "Turbo lost!").gameObject.AddComponent<TurboLostEffect>();
 		turboLost._textMesh = turboLost.GetComponent<TextMesh>();
@@ -300,7 +301,7 @@ public static class Scenes
 		Transform blowfish = Boss<Blowfish>("Blowfish", dieSound, 2.2f, 2);
 		Transform homing = Boss<Homing>("Homing Hermit", dieSound, 2.4f, 1.6f);
 		Transform octo = Boss<OctoHeli>("Octoheli", dieSound, 4, 2.5f);
-		Transform projectile = Hazard("Projectile", 0, 0, 0, 0, 0.8f, 0.8f);
+		Transform projectile = Hazard("Projectile", 0.8f, 0.8f);
 		projectile.gameObject.AddComponent<OctoHeliProjectile>();
 		octo.GetComponent<OctoHeli>()._projectile = projectile;
 
@@ -341,8 +342,8 @@ public static class Scenes
 		island._randFlipForEachIndex = new bool[] { true, false };
 		island._parallaxOffset = 0.5f;
 		island._depth = 3;
-		background._bgObjects = new Transform[] { Prefab(island.gameObject), Prefab(Engine.Prefab(Obj("Island 2", 0, 0))) };
-		background._bgObjects[1] = background._bgObjects[0];
+		Transform islandPrefab = Prefab(island.gameObject);
+		background._bgObjects = new Transform[] { islandPrefab, islandPrefab, islandPrefab };
 		for (int i = 0; i < 4; i++)
 		{
 			Cloud cloud = Obj("Cloud " + i, i * 5, 3 + i % 2 * 0.8f).AddComponent<Cloud>();
