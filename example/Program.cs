@@ -6,7 +6,6 @@ using UnityEngine;
 // played with taps and swipes until it ends. The same input gives the same run.
 public static class Program
 {
-	// a hazard low ahead of the surfer: time to jump
 	// jump a hazard low ahead, unless another waits higher up
 	static bool JumpNow(SpriteManager manager)
 	{

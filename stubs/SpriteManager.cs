@@ -88,7 +88,7 @@ public class Sprite {
 	public Vector2 uvDimensions;
 
 	List<UVAnimation> _anims = new List<UVAnimation>();
-	UVAnimation curAnim;
+	UVAnimation _curAnim;
 	bool _playing;
 	bool _billboarded;
 	float _width, _height;
@@ -145,7 +145,7 @@ public class Sprite {
 	}
 
 	public void PlayAnim (UVAnimation anim) {
-		curAnim = anim;
+		_curAnim = anim;
 		anim.Reset();
 		_playing = true;
 		if (anim.frames.Length > 0)
@@ -157,11 +157,11 @@ public class Sprite {
 	}
 
 	public void StepAnim (float seconds) {
-		if (curAnim == null || curAnim.frames.Length == 0)
+		if (_curAnim == null || _curAnim.frames.Length == 0)
 			return;
-		if (!curAnim.Step(seconds))
+		if (!_curAnim.Step(seconds))
 			_playing = false;
-		lowerLeftUV = curAnim.frame;
+		lowerLeftUV = _curAnim.frame;
 	}
 
 	internal void Tick (float dt) {

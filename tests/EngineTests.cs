@@ -39,7 +39,7 @@ public class EngineTests
 		loader._animationMapRowLength = 4;
 		Engine.Frame(0);
 		SpriteManager manager = loader._sprite.manager;
-		Assert.Same(manager, GameObject.Find(" SpriteManager").GetComponent("LinkedSpriteManager"));
+		Assert.Same(manager, Game.Manager);
 		Assert.Equal(128f / 2048, loader._sprite.lowerLeftUV.x);
 		Engine.Frame(0.26f);
 		Assert.Equal(192f / 2048, loader._sprite.lowerLeftUV.x);

@@ -26,6 +26,8 @@ public static class Game
 		return (T)Object.FindObjectOfType(typeof(T));
 	}
 
+	public static SpriteManager Manager { get { return (SpriteManager)GameObject.Find(" SpriteManager").GetComponent("LinkedSpriteManager"); } }
+
 	public static Transform Surfer { get { return GameObject.Find("Surfer").transform; } }
 
 	public static float Gauge { get { return Find<BarGui>()._barTransform.localScale.x; } }

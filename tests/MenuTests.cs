@@ -70,8 +70,7 @@ public class MenuTests
 
 	static Color StripColor()
 	{
-		SpriteManager manager = (SpriteManager)GameObject.Find(" SpriteManager").GetComponent("LinkedSpriteManager");
-		return manager.sprites.Last(s => s.client.name == "Strip").color;
+		return Game.Manager.sprites.Last(s => s.client.name == "Strip").color;
 	}
 
 	[Fact]

@@ -26,8 +26,7 @@ public class PlayerTests
 		Game.HitByGull();
 		Assert.False(Player.IS_ALIVE);
 		Engine.Frame(Scenes.STEP);
-		SpriteManager manager = (SpriteManager)GameObject.Find(" SpriteManager").GetComponent("LinkedSpriteManager");
-		Assert.Equal(2, manager.sprites.Count(s => s.client.GetComponent<PlayerDies>()));
+		Assert.Equal(2, Game.Manager.sprites.Count(s => s.client.GetComponent<PlayerDies>()));
 		GameOver gameOver = Game.Find<GameOver>();
 		Assert.False(gameOver._numbersText.gameObject.active);
 		Scenes.Run(1.2f);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class StartTests
 {
-	static SpriteManager Manager { get { return (SpriteManager)GameObject.Find(" SpriteManager").GetComponent("LinkedSpriteManager"); } }
-
 	[Fact]
 	public void PlayLoadsTheGameAndTheChosenCharacterCrashes()
 	{
@@ -19,8 +17,8 @@ public class StartTests
 		Assert.Same(music, GameObject.Find("Music"));
 		Game.HitByGull();
 		Engine.Frame(Scenes.STEP);
-		Sprite robot = Manager.sprites.First(s => s.client.GetComponent<PlayerDies>() && !s.client.GetComponent<PlayerDies>()._board);
-		Assert.Equal(Manager.PixelCoordToUVCoord(339, 370), robot.lowerLeftUV);
+		Sprite robot = Game.Manager.sprites.First(s => s.client.GetComponent<PlayerDies>() && !s.client.GetComponent<PlayerDies>()._board);
+		Assert.Equal(Game.Manager.PixelCoordToUVCoord(339, 370), robot.lowerLeftUV);
 	}
 
 	[Fact]
@@ -67,7 +65,7 @@ public class StartTests
 		Assert.Equal(1, BackgroundHandler._nightScale);
 		Game.Find<Spawner>().newSpawnInstance();
 		Gull bat = Game.Find<Gull>();
-		Assert.Contains(Manager.sprites.First(s => s.client == bat.gameObject).lowerLeftUV, Player.BAT_ANIMATION);
+		Assert.Contains(Game.Manager.sprites.First(s => s.client == bat.gameObject).lowerLeftUV, Player.BAT_ANIMATION);
 	}
 
 	[Fact]
