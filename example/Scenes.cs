@@ -120,7 +120,7 @@ public static class Scenes
 		Transform cam = Common(out achievementsMenu);
 		cam.gameObject.AddComponent<ScrollToPosition>()._scrollSpeed = 5;
 		Wave(0, -4.5f, 0);
-		Art<SimpleSpriteLoader>(Obj("Surfer", -3, -3.8f), 311, 99, 99, 98);
+		Art<SimpleSpriteLoader>(Obj("Surfer", -3, -3.8f), 311, 99, 99, 98).gameObject.AddComponent<SinusWave>();
 		Art<SimpleSpriteLoader>(Obj("Splash", -3, -4.3f), 578, 252, 100, 108).gameObject.AddComponent<Splash>();
 		GameObject logo = Obj("Logo", 0, 3.5f);
 		Art<SimpleSpriteLoader>(logo, 1, 1600, 512, 128);
