@@ -226,6 +226,10 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 					_scrollX -= TouchInput.getHighestDelta().x;
 					_scrollX = checked(Mathf.Clamp(_scrollX, ((Screen.width-_guiWidth)*0.5f), ((_guiWidth-Screen.width)*0.5f)));
 				}
+				else if(!Input.GetMouseButton(0))
+				{
+					_letGoFirst = true;
+				}
 			}
 			else
 			{

@@ -604,8 +604,9 @@ namespace UnityEngine
 		public static Matrix4x4 matrix;
 		public static List<Texture> textures = new List<Texture>();
 		public static List<string> labels = new List<string>();
+		public static List<Rect> labelPositions = new List<Rect>();
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { textures.Add(image); }
-		public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
+		public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); labelPositions.Add(position); }
 	}
 
 	// The host's side of the engine: scenes built in code, prefabs, and the frame loop.
@@ -656,6 +657,7 @@ namespace UnityEngine
 			Triggers();
 			GUI.textures.Clear();
 			GUI.labels.Clear();
+			GUI.labelPositions.Clear();
 			Each(running, "OnGUI");
 			DestroyPending();
 			Input.EndFrame();

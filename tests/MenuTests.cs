@@ -88,4 +88,24 @@ public class MenuTests
 		Assert.Null(Game.Find<AchievementsMenu>());
 		Assert.False(Achievements.hasNew());
 	}
+
+	[Fact]
+	public void OnANarrowScreenADragScrollsTheAchievementsSideways()
+	{
+		Screen.SetResolution(400, 480, true);
+		try
+		{
+			Game.Load("menu");
+			Scenes.Press("AchievementsButton");
+			Scenes.Run(3);
+			float x = GUI.labelPositions[GUI.labels.IndexOf("BABY STEPS")].x;
+			Input.touches = new Touch[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-30, 0) } };
+			Engine.Frame(Scenes.STEP);
+			Assert.Equal(x + 30, GUI.labelPositions[GUI.labels.IndexOf("BABY STEPS")].x);
+		}
+		finally
+		{
+			Screen.SetResolution(800, 480, true);
+		}
+	}
 }
