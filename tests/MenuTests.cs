@@ -99,9 +99,8 @@ public class MenuTests
 			Scenes.Press("AchievementsButton");
 			Scenes.Run(3);
 			float x = GUI.labelPositions[GUI.labels.IndexOf("BABY STEPS")].x;
-			Input.touches = new Touch[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-30, 0) } };
-			Engine.Frame(Scenes.STEP);
-			Assert.Equal(x + 30, GUI.labelPositions[GUI.labels.IndexOf("BABY STEPS")].x);
+			Scenes.Swipe();
+			Assert.Equal(x - 40, GUI.labelPositions[GUI.labels.IndexOf("BABY STEPS")].x);
 		}
 		finally
 		{
