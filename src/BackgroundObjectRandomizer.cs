@@ -47,7 +47,7 @@ public class BackgroundObjectRandomizer : MonoBehaviour
 	public virtual void init(int index,float X)
 	{
 		_sprite.hidden = false;
-		transform.position = transform.position = new Vector3(X,transform.position.y,transform.position.z);
+		transform.position = new Vector3(X,transform.position.y,transform.position.z);
 		setSprite(index);
 	}
 	
@@ -83,7 +83,7 @@ public class BackgroundObjectRandomizer : MonoBehaviour
 		
 		float yPos = _yPositionsForEachIndex[index] - Random.value;
 		
-		transform.position = transform.position = new Vector3(transform.position.x,yPos,transform.position.z);
+		transform.position = new Vector3(transform.position.x,yPos,transform.position.z);
 		
 		transform.rotation = Quaternion.identity;
 
@@ -102,11 +102,11 @@ public class BackgroundObjectRandomizer : MonoBehaviour
 		{
 			float x = Player.REAL_DELTA_X * _parallaxOffset;
 
-			transform.position = transform.position = new Vector3(transform.position.x + x,transform.position.y,transform.position.z);
+			transform.position = new Vector3(transform.position.x + x,transform.position.y,transform.position.z);
 		}
 			
 		if(Player.IS_TURBO)
-			transform.position = transform.position = new Vector3(transform.position.x - Time.deltaTime*5,transform.position.y,transform.position.z);
+			transform.position = new Vector3(transform.position.x - Time.deltaTime*5,transform.position.y,transform.position.z);
 		
 		if(transform.position.x < Player.PLAYER_X - 6.2f)
 			inActivate();

@@ -59,7 +59,7 @@ public class BarGui 					 : MonoBehaviour
 	{
 		float lastScale = _scale;
 	
-		_barTransform.localScale = _barTransform.localScale = new Vector3(_scale = scale,_barTransform.localScale.y,_barTransform.localScale.z);
+		_barTransform.localScale = new Vector3(_scale = scale,_barTransform.localScale.y,_barTransform.localScale.z);
 		
 		if(scale == 1)
 		{

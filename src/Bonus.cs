@@ -43,7 +43,7 @@ public class Bonus 				 : MonoBehaviour
 	public virtual void destroy()
 	{
 		int y = 10;
-		transform.position = transform.position = new Vector3(transform.position.x,y,transform.position.z);
+		transform.position = new Vector3(transform.position.x,y,transform.position.z);
 		gameObject.active = false;
 	}
 }

@@ -21,12 +21,12 @@ public class BossCounter 					 : MonoBehaviour
 		if(_targetScale > transform.localScale.x)
 		{
 			float x = transform.localScale.x + Time.deltaTime;
-			transform.localScale = transform.localScale = new Vector3(x,transform.localScale.y,transform.localScale.z);
+			transform.localScale = new Vector3(x,transform.localScale.y,transform.localScale.z);
 		}
 		else
 		{
 			float x = _targetScale;
-			transform.localScale = transform.localScale = new Vector3(x,transform.localScale.y,transform.localScale.z);
+			transform.localScale = new Vector3(x,transform.localScale.y,transform.localScale.z);
 		}
 		
 		if(!Player.IS_ALIVE)

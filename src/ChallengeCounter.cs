@@ -40,7 +40,7 @@ public class ChallengeCounter : MonoBehaviour
 		
 		float x = transform.position.x + Player.REAL_DELTA_X;
 		
-		transform.position = transform.position = new Vector3(x,transform.position.y,transform.position.z);
+		transform.position = new Vector3(x,transform.position.y,transform.position.z);
 		transform.Rotate(new Vector3(0,0,_rotSpeed*Time.deltaTime));
 
 		
@@ -48,10 +48,10 @@ public class ChallengeCounter : MonoBehaviour
 		x = (1-_timer/_showTime)*_initScale;
 		
 		
-		transform.localScale  = transform.localScale = new Vector3(transform.localScale.x,x,transform.localScale.z);
+		transform.localScale = new Vector3(transform.localScale.x,x,transform.localScale.z);
 		float z = (1-_timer/_showTime)*_initScale;
 		
-		transform.localScale  = transform.localScale = new Vector3(z,transform.localScale.y,transform.localScale.z);
+		transform.localScale = new Vector3(z,transform.localScale.y,transform.localScale.z);
 		
 		if(_timer >= _showTime)
 			gameObject.active = false;

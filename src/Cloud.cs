@@ -35,16 +35,16 @@ public class Cloud 				 : MonoBehaviour
 	public virtual void Update () 
 	{
 		float x = transform.position.x + _speed*Time.deltaTime;
-		transform.position = transform.position = new Vector3(x,transform.position.y,transform.position.z);
+		transform.position = new Vector3(x,transform.position.y,transform.position.z);
 
 
 		if(Player.IS_TURBO)
-			transform.position = transform.position = new Vector3(transform.position.x - Time.deltaTime*10,transform.position.y,transform.position.z);
+			transform.position = new Vector3(transform.position.x - Time.deltaTime*10,transform.position.y,transform.position.z);
 	
 		if(transform.position.x < _cam.position.x - _halfWidth - 3.75f)
 		{
 			float y = _cam.position.x + _halfWidth + 3.75f;
-			transform.position = transform.position = new Vector3(y,transform.position.y,transform.position.z);
+			transform.position = new Vector3(y,transform.position.y,transform.position.z);
 			setSpeed();
 		}
 		else
@@ -53,7 +53,7 @@ public class Cloud 				 : MonoBehaviour
 			{
 				setSpeed();
 				float y = _cam.position.x - _halfWidth - 3.75f;
-				transform.position = transform.position = new Vector3(y,transform.position.y,transform.position.z);
+				transform.position = new Vector3(y,transform.position.y,transform.position.z);
 			}
 		}
 	}

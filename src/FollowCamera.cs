@@ -17,6 +17,6 @@ public class FollowCamera 		 : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		float y = _initY + (_cam.position.y - _offset);
-		transform.position = transform.position = new Vector3(transform.position.x,y,transform.position.z);
+		transform.position = new Vector3(transform.position.x,y,transform.position.z);
 	}
 }

@@ -25,7 +25,7 @@ public class FollowX 		 : MonoBehaviour
 			if(_target.position.x > transform.position.x - _offset)
 			{
 				float x =_target.position.x + _offset;
-				transform.position = transform.position = new Vector3(x,transform.position.y,transform.position.z);
+				transform.position = new Vector3(x,transform.position.y,transform.position.z);
 			}
 		}
 	}
