@@ -96,17 +96,17 @@ public class Achievements : UnityEngine.MonoBehaviour
 	
 	public static int getFirstUnclearedAchievement()
 	{
-		int num;
+		int count;
 		int i;
-		num = Achievements.getNumberOfAchievements();
+		count = Achievements.getNumberOfAchievements();
 		i = 0;
-		while(i<num)
+		while(i<count)
 		{
 			if(!Achievements.getAchievementStatus(i))
 			{
 				return i;
 			}
-			i = checked(i + 1);
+			i = i + 1;
 		}
 		return -1;
 	}
@@ -118,21 +118,21 @@ public class Achievements : UnityEngine.MonoBehaviour
 	
 	public static int getTakenAchievements()
 	{
-		int num;
-		int num2;
+		int taken;
+		int count;
 		int i;
-		num = 0;
-		num2 = Achievements.getNumberOfAchievements();
+		taken = 0;
+		count = Achievements.getNumberOfAchievements();
 		i = 0;
-		while(i<num2)
+		while(i<count)
 		{
 			if(Achievements.getAchievementStatus(i))
 			{
-				num = checked(num + 1);
+				taken = taken + 1;
 			}
-			i = checked(i + 1);
+			i = i + 1;
 		}
-		return num;
+		return taken;
 	}
 	
 	public static string getTotalStatusString()
@@ -142,39 +142,39 @@ public class Achievements : UnityEngine.MonoBehaviour
 	
 	public static bool getAchievementStatus(int id)
 	{
-		int bits;
-		string name;
+		int batch;
+		string key;
 		int index;
-		int flag;
+		int bits;
 		int res;
 		
-		bits = Mathf.FloorToInt((float)(id/Achievements._maxAchievementsPerBatch));
-		name = Boo.Lang.Runtime.RuntimeServices.op_Addition(Achievements._achievementsKey, bits.ToString());
-		index = checked(id - bits * Achievements._maxAchievementsPerBatch);
-		flag = UnityEngine.PlayerPrefs.GetInt(name);
-		res = checked(flag % (1 << checked(index + 1)));
+		batch = Mathf.FloorToInt(id/Achievements._maxAchievementsPerBatch);
+		key = Boo.Lang.Runtime.RuntimeServices.op_Addition(Achievements._achievementsKey, batch.ToString());
+		index = id - batch * Achievements._maxAchievementsPerBatch;
+		bits = UnityEngine.PlayerPrefs.GetInt(key);
+		res = bits % (1 << (index + 1));
 		return res >= 1 << index;
 	}
 	
 	public static bool postAchievement(int id)
 	{
-		int bits;
-		string name;
+		int batch;
+		string key;
 		int index;
-		int flag;
+		int bits;
 		int res;
 		
-		bits = Mathf.FloorToInt((float)(id/Achievements._maxAchievementsPerBatch));
-		name = Boo.Lang.Runtime.RuntimeServices.op_Addition(Achievements._achievementsKey, bits.ToString());
-		index = checked(id - bits * Achievements._maxAchievementsPerBatch);
-		flag = UnityEngine.PlayerPrefs.GetInt(name);
-		res = checked(flag % (1 << checked(index + 1) % 32));
-		if(res >= 1 << index % 32)
+		batch = Mathf.FloorToInt(id/Achievements._maxAchievementsPerBatch);
+		key = Boo.Lang.Runtime.RuntimeServices.op_Addition(Achievements._achievementsKey, batch.ToString());
+		index = id - batch * Achievements._maxAchievementsPerBatch;
+		bits = UnityEngine.PlayerPrefs.GetInt(key);
+		res = bits % (1 << (index + 1));
+		if(res >= 1 << index)
 		{
 			return false;
 		}
-		flag = checked(flag + (1 << index % 32));
-		UnityEngine.PlayerPrefs.SetInt(name, flag);
+		bits = bits + (1 << index);
+		UnityEngine.PlayerPrefs.SetInt(key, bits);
 		Achievements._achievements[id]._isNew = true;
 		if(Achievements._instance)
 		{
@@ -185,19 +185,17 @@ public class Achievements : UnityEngine.MonoBehaviour
 	
 	public static void rePostAllAchievements()
 	{
-		bool stat;
-		int num;
+		int count;
 		int i;
-		stat = true;
-		num = Achievements.getNumberOfAchievements();
+		count = Achievements.getNumberOfAchievements();
 		i = 0;
-		while(i<num)
+		while(i<count)
 		{
-			if(Achievements.getAchievementStatus(i) == stat)
+			if(Achievements.getAchievementStatus(i))
 			{
 				Achievements.postToExternal(i);
 			}
-			i = checked(i + 1);
+			i = i + 1;
 		}
 	}
 	
@@ -207,46 +205,46 @@ public class Achievements : UnityEngine.MonoBehaviour
 	
 	public static void clearAllNewStatuses()
 	{
-		int num;
+		int count;
 		int i;
-		num = Achievements.getNumberOfAchievements();
+		count = Achievements.getNumberOfAchievements();
 		i = 0;
-		while(i<num)
+		while(i<count)
 		{
 			Achievements._achievements[i]._isNew = false;
-			i = checked(i + 1);
+			i = i + 1;
 		}
 	}
 	
 	public static bool hasNew()
 	{
-		int num;
+		int count;
 		int i;
-		num = Achievements.getNumberOfAchievements();
+		count = Achievements.getNumberOfAchievements();
 		i = 0;
-		while(i<num)
+		while(i<count)
 		{
 			if(Achievements._achievements[i]._isNew)
 			{
 				return true;
 			}
-			i = checked(i + 1);
+			i = i + 1;
 		}
 		return false;
 	}
 	
 	public static void clearAllAchievements()
 	{
-		int num;
+		int batches;
 		int i;
-		num = checked(Mathf.FloorToInt((float)(Achievements.getNumberOfAchievements()/Achievements._maxAchievementsPerBatch)) + 1);
+		batches = Mathf.FloorToInt(Achievements.getNumberOfAchievements()/Achievements._maxAchievementsPerBatch) + 1;
 		i = 0;
-		while(i<num)
+		while(i<batches)
 		{
 			string key;
 			key = Boo.Lang.Runtime.RuntimeServices.op_Addition(Achievements._achievementsKey, i.ToString());
 			UnityEngine.PlayerPrefs.SetInt(key, 0);
-			i = checked(i + 1);
+			i = i + 1;
 		}
 	}
 	
