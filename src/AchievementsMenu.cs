@@ -63,10 +63,10 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 		_styleCenter.alignment = TextAnchor.UpperCenter;
 		_screenW = Screen.width;
 		_screenH = Screen.height;
-		if(_screenW >= checked(_guiWidth * 2))
+		if(_screenW >= _guiWidth * 2)
 		{
 			_format = 2f;
-			_guiWidth = checked(_guiWidth * 2);
+			_guiWidth = _guiWidth * 2;
 			_style.font = _styleCenter.font = _bigFont;
 		}
 		else
@@ -74,7 +74,7 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 			if(_screenW > _guiWidth * 1.5f)
 			{
 				_format = 1.5f;
-				_guiWidth = checked((int)(_guiWidth * 1.5f));
+				_guiWidth = (int)(_guiWidth * 1.5f);
 				_style.font = _styleCenter.font = _mediumFont;
 			}
 			else
@@ -83,7 +83,7 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 			}
 		}
 		_captionSize = new Vector2(256f, 64f) * _format;
-		_closeSize = checked((int)_captionSize.y);
+		_closeSize = (int)_captionSize.y;
 		_achTitleH = _style.lineHeight;
 	}
 	
@@ -115,25 +115,25 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 			bnew = Color.Lerp(Color.blue, _takenColor, 2-_newFlasherTimer);
 		}
 		GUI.depth = -5;
-		int x = checked((int)((_screenW - _guiWidth) * 0.5f + _scrollX));
+		int x = (int)((_screenW - _guiWidth) * 0.5f + _scrollX);
 		GUI.color = _bgColor;
-		GUI.DrawTexture(new Rect(0f, 0f, (float)_screenW, (float)_screenH), _texture, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(0f, 0f, _screenW, _screenH), _texture, ScaleMode.StretchToFill, true, 0f);
 		float y = _captionSize.y + 20f + _scrollY;
 		float sf = 20f * _format;
 		float h = _achTitleH * 3f;
-		float lw = (float)(checked(_guiWidth - _scrollerWidth));
-		int lh = checked((int)(lw * 0.25f));
-		int lhm = checked((int)(-27 * _format));
+		float lw = _guiWidth - _scrollerWidth;
+		int lh = (int)(lw * 0.25f);
+		int lhm = (int)(-27 * _format);
 		int lht = lh + lhm;
 		int p = 10;
-		int t = checked((int)h);
-		int tx = checked((int)(x + h + p * 2));
-		int tw = checked((int)(lw - t - p * 4));
-		this._maxScroll = checked(lht * (_numOfAch + 1) - this._screenH);
-		int totalShown = checked((int)(y/lht*-1));
-		for(int i = totalShown; i < this._numOfAch; i = checked(i + 1))
+		int t = (int)h;
+		int tx = (int)(x + h + p * 2);
+		int tw = (int)(lw - t - p * 4);
+		this._maxScroll = lht * (_numOfAch + 1) - this._screenH;
+		int totalShown = (int)(y/lht*-1);
+		for(int i = totalShown; i < this._numOfAch; i++)
 		{
-			if(y + checked(lht * i) > _screenH)
+			if(y + lht * i > _screenH)
 			{
 				break;
 			}
@@ -154,7 +154,7 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 					GUI.color = _notTakenColor;
 				}
 			}
-			GUI.DrawTexture(new Rect(x, y + checked(lht * i), lw, (float)(lh)), _listingBg, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(x, y + lht * i, lw, lh), _listingBg, ScaleMode.StretchToFill, true, 0f);
 			if(taken)
 			{
 				GUI.color = Color.white;
@@ -163,42 +163,42 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 			{
 				GUI.color = _notTakenTrophyColor;
 			}
-			GUI.DrawTexture(new Rect((float)x + (float)p * 1.5f, y + (float)(checked(lht * i)) + sf, (float)t, (float)t), _trophy, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(x + p * 1.5f, y + lht * i + sf, t, t), _trophy, ScaleMode.StretchToFill, true, 0f);
 			if(nnew)
 			{
-				GUI.DrawTexture(new Rect(x+p*1.5f+t*0.25f, y + checked(lht * i) + sf + t * 0.25f, t * 0.5f, t * 0.5f), _new, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(new Rect(x+p*1.5f+t*0.25f, y + lht * i + sf + t * 0.25f, t * 0.5f, t * 0.5f), _new, ScaleMode.StretchToFill, true, 0f);
 			}
 			GUI.color = _yellow;
-			GUI.Label(new Rect((float)tx, y + checked(lht * i) + sf, (float)tw, _achTitleH), Achievements.getAchievement(i)._title.ToUpper(), _style);
+			GUI.Label(new Rect(tx, y + lht * i + sf, tw, _achTitleH), Achievements.getAchievement(i)._title.ToUpper(), _style);
 			GUI.color = Color.white;
-			GUI.Label(new Rect((float)tx, y + checked(lht * i) + _achTitleH + sf, (float)tw, h * 0.67f), Achievements.getAchievement(i)._description, _style);
+			GUI.Label(new Rect(tx, y + lht * i + _achTitleH + sf, tw, h * 0.67f), Achievements.getAchievement(i)._description, _style);
 		}
 		GUI.color = _notTakenTrophyColor;
-		GUI.DrawTexture(new Rect((float)checked(_screenW - _scrollerWidth),this._captionSize.y, _scrollerWidth, _screenH - _captionSize.y), _texture, ScaleMode.StretchToFill, true, 0f);
-		float scrollRatio = -_scrollY / (float)this._maxScroll;
+		GUI.DrawTexture(new Rect(_screenW - _scrollerWidth,this._captionSize.y, _scrollerWidth, _screenH - _captionSize.y), _texture, ScaleMode.StretchToFill, true, 0f);
+		float scrollRatio = -_scrollY / this._maxScroll;
 		GUI.color = Color.white;
-		GUI.DrawTexture(checked(new Rect((float)(_screenW - _scrollerWidth), (_screenH - _scrollerWidth * 4 - _captionSize.y) * scrollRatio + _captionSize.y, (float)_scrollerWidth, (float)(_scrollerWidth * 4))), _scroller, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(_screenW - _scrollerWidth, (_screenH - _scrollerWidth * 4 - _captionSize.y) * scrollRatio + _captionSize.y, _scrollerWidth, _scrollerWidth * 4), _scroller, ScaleMode.StretchToFill, true, 0f);
 		//end of listing
-		int h2 = checked((int)(4 * _format));
+		int h2 = (int)(4 * _format);
 		GUI.color = this._headerColors[1];
-		GUI.DrawTexture(new Rect(0f, 0f, (float)_screenW, this._captionSize.y), _texture, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(0f, 0f, _screenW, this._captionSize.y), _texture, ScaleMode.StretchToFill, true, 0f);
 		GUI.color = this._headerColors[0];
-		GUI.DrawTexture(new Rect(0f, 0f, (float)_screenW, (float)h2), _texture, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(0f, 0f, _screenW, h2), _texture, ScaleMode.StretchToFill, true, 0f);
 		GUI.color = this._headerColors[2];
-		GUI.DrawTexture(new Rect(0f, this._captionSize.y - h2, (float)_screenW, (float)h2), _texture, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(0f, this._captionSize.y - h2, _screenW, h2), _texture, ScaleMode.StretchToFill, true, 0f);
 		GUI.color = Color.white;
-		GUI.DrawTexture(new Rect((float)x, 0f, this._captionSize.x, this._captionSize.y), this._caption, ScaleMode.StretchToFill, true, 0f);
-		int trophySize = checked((int)(32f * _format));
+		GUI.DrawTexture(new Rect(x, 0f, this._captionSize.x, this._captionSize.y), this._caption, ScaleMode.StretchToFill, true, 0f);
+		int trophySize = (int)(32f * _format);
 		GUI.color = Color.white;
-		GUI.DrawTexture(new Rect(x + _captionSize.x + 20f * _format, (float)checked(h2 * 2), (float)trophySize, (float)trophySize), _trophy, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(x + _captionSize.x + 20f * _format, h2 * 2, trophySize, trophySize), _trophy, ScaleMode.StretchToFill, true, 0f);
 		string status = Achievements.getTotalStatusString();
 		GUI.color = Color.white;
-		GUI.Label(new Rect(x + _captionSize.x - 1, (float)checked(trophySize + h2 * 2 - 2), trophySize+40f*_format, 64f*_format), status, _styleCenter);
+		GUI.Label(new Rect(x + _captionSize.x - 1, trophySize + h2 * 2 - 2, trophySize+40f*_format, 64f*_format), status, _styleCenter);
 		//close button
 		GUI.color = Color.white;
-		GUI.DrawTexture(checked(new Rect((float)(_screenW - _closeSize + h2 * 5), (float)(h2 * 4), (float)(_closeSize - h2 * 8), (float)(_closeSize - h2 * 8))), _closeButton, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(_screenW - _closeSize + h2 * 5, h2 * 4, _closeSize - h2 * 8, _closeSize - h2 * 8), _closeButton, ScaleMode.StretchToFill, true, 0f);
 		if(_showGameCenter)
-			GUI.DrawTexture(checked(new Rect((float)(_screenW - _closeSize * 2 + h2 * 10), (float)(h2 * 4), (float)(_closeSize - h2 * 8), (float)(_closeSize - h2 * 8))), _gameCenter, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(_screenW - _closeSize * 2 + h2 * 10, h2 * 4, _closeSize - h2 * 8, _closeSize - h2 * 8), _gameCenter, ScaleMode.StretchToFill, true, 0f);
 	}
 	
 	public virtual void Update ()
@@ -224,7 +224,7 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 				if(Input.GetMouseButton(0) && _letGoFirst)
 				{
 					_scrollX -= TouchInput.getHighestDelta().x;
-					_scrollX = checked(Mathf.Clamp(_scrollX, ((Screen.width-_guiWidth)*0.5f), ((_guiWidth-Screen.width)*0.5f)));
+					_scrollX = Mathf.Clamp(_scrollX, (Screen.width-_guiWidth)*0.5f, (_guiWidth-Screen.width)*0.5f);
 				}
 				else if(!Input.GetMouseButton(0))
 				{
@@ -244,7 +244,7 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 			if(Input.GetMouseButtonDown(0))
 			{
 				//close pressed
-				if(Input.mousePosition.x > (float)Screen.width - (float)_closeSize * 0.9f && Input.mousePosition.y > (float)(checked(Screen.height - _closeSize)))
+				if(Input.mousePosition.x > Screen.width - _closeSize * 0.9f && Input.mousePosition.y > Screen.height - _closeSize)
 				{
 					_closeAudio.Play();
 					_slideIn = 1f;
@@ -258,7 +258,7 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 				{
 					if(_showGameCenter)
 					{
-						if(Input.mousePosition.x < (float)Screen.width - (float)_closeSize * 0.9f && Input.mousePosition.y > (float)(checked(Screen.height - _closeSize)))
+						if(Input.mousePosition.x < Screen.width - _closeSize * 0.9f && Input.mousePosition.y > Screen.height - _closeSize)
 						{
 							if(!GameCenterBinding.isGameCenterAvailable())
 							{
@@ -277,6 +277,6 @@ public class AchievementsMenu : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		_scrollY = Mathf.Clamp(_scrollY, (float)(checked(0 - this._maxScroll)), 0f);
+		_scrollY = Mathf.Clamp(_scrollY, -this._maxScroll, 0f);
 	}
 }
