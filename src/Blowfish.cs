@@ -11,8 +11,8 @@ public class Blowfish : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find(" SpriteManager");
-		SpriteManager spriteManager = (gameObject.GetComponent("LinkedSpriteManager") as SpriteManager);
+		GameObject spriteManagerObject = GameObject.Find(" SpriteManager");
+		SpriteManager spriteManager = (spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager);
 		_sprite = spriteManager.AddSprite(base.gameObject, 2.5f, 407, 1380, 237, 207, false);
 		spriteManager.MoveInfrontOf(_sprite, BackgroundHandler._waves[0]);
 		spriteManager.MoveBehind(_sprite, BackgroundHandler._waves[0]);
@@ -27,8 +27,8 @@ public class Blowfish : MonoBehaviour
 		Vector3 position = base.transform.position;
 		position.x = base.transform.position.x + Time.deltaTime * Mathf.Min(Player.PLAYER_X + 5f - base.transform.position.x, 2f);
 		base.transform.position = position;
-		float num = Mathf.Clamp(1f + (Player.PLAYER_X + 5f - base.transform.position.x) * 0.1f, 0.5f, 3f);
-		base.transform.localScale = new Vector3(num, num, 0f);
+		float scale = Mathf.Clamp(1f + (Player.PLAYER_X + 5f - base.transform.position.x) * 0.1f, 0.5f, 3f);
+		base.transform.localScale = new Vector3(scale, scale, 0f);
 		base.transform.Rotate(new Vector3(0f, 0f, 4f * Time.deltaTime));
 		if (!(base.transform.position.x >= Player.PLAYER_X - 7f))
 		{

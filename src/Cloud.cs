@@ -43,8 +43,8 @@ public class Cloud 				 : MonoBehaviour
 	
 		if(transform.position.x < _cam.position.x - _halfWidth - 3.75f)
 		{
-			float y = _cam.position.x + _halfWidth + 3.75f;
-			transform.position = new Vector3(y,transform.position.y,transform.position.z);
+			float newX = _cam.position.x + _halfWidth + 3.75f;
+			transform.position = new Vector3(newX,transform.position.y,transform.position.z);
 			setSpeed();
 		}
 		else
@@ -52,8 +52,8 @@ public class Cloud 				 : MonoBehaviour
 			if(transform.position.x > _cam.position.x + _halfWidth + 4.75f)
 			{
 				setSpeed();
-				float y = _cam.position.x - _halfWidth - 3.75f;
-				transform.position = new Vector3(y,transform.position.y,transform.position.z);
+				float newX = _cam.position.x - _halfWidth - 3.75f;
+				transform.position = new Vector3(newX,transform.position.y,transform.position.z);
 			}
 		}
 	}

@@ -13,10 +13,10 @@ public class Homing : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find(" SpriteManager");
-		SpriteManager spriteManager = (gameObject.GetComponent("LinkedSpriteManager") as SpriteManager);
-		Vector2 vector2 = new Vector2(1f, 1519f);
-		_sprite = spriteManager.AddSprite(base.gameObject, 2.8f, (int)vector2.x, (int)vector2.y, 216, 146, false);
+		GameObject spriteManagerObject = GameObject.Find(" SpriteManager");
+		SpriteManager spriteManager = (spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager);
+		Vector2 pixelCoord = new Vector2(1f, 1519f);
+		_sprite = spriteManager.AddSprite(base.gameObject, 2.8f, (int)pixelCoord.x, (int)pixelCoord.y, 216, 146, false);
 		_sprite.AddAnimation("spinning", 5, 10f, -1);
 		_sprite.PlayAnim("spinning");
 		spriteManager.MoveInfrontOf(_sprite, BackgroundHandler._waves[0]);

@@ -23,10 +23,10 @@ public class OctoHeli : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find(" SpriteManager");
-		SpriteManager spriteManager = (gameObject.GetComponent("LinkedSpriteManager") as SpriteManager);
-		Vector2 vector2 = new Vector2(1f, 1763f);
-		_sprite = spriteManager.AddSprite(base.gameObject, 5f, (int)vector2.x, (int)vector2.y, 380, 236, false);
+		GameObject spriteManagerObject = GameObject.Find(" SpriteManager");
+		SpriteManager spriteManager = (spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager);
+		Vector2 pixelCoord = new Vector2(1f, 1763f);
+		_sprite = spriteManager.AddSprite(base.gameObject, 5f, (int)pixelCoord.x, (int)pixelCoord.y, 380, 236, false);
 		_sprite.AddAnimation("spinning", 3, 20f, -1);
 		_sprite.PlayAnim("spinning");
 		spriteManager.MoveInfrontOf(_sprite, BackgroundHandler._waves[0]);
@@ -48,7 +48,6 @@ public class OctoHeli : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		float num;
 		Vector3 position;
 		if (!(_floatingTimer <= 0f))
 		{
@@ -56,9 +55,8 @@ public class OctoHeli : MonoBehaviour
 			_shootingTimer += Time.deltaTime;
 			if (Player.IS_TURBO)
 			{
-				num = base.transform.position.x - Time.deltaTime * 4f;
 				position = base.transform.position;
-				position.x = num;
+				position.x = base.transform.position.x - Time.deltaTime * 4f;
 				base.transform.position = position;
 			}
 			position = base.transform.position;

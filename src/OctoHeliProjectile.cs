@@ -14,10 +14,10 @@ public class OctoHeliProjectile : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find(" SpriteManager");
-		SpriteManager spriteManager = (gameObject.GetComponent("LinkedSpriteManager") as SpriteManager);
-		Vector2 vector2 = new Vector2(677f, 228f);
-		_sprite = spriteManager.AddSprite(base.gameObject, 1f, (int)vector2.x, (int)vector2.y, 83, 87, false);
+		GameObject spriteManagerObject = GameObject.Find(" SpriteManager");
+		SpriteManager spriteManager = (spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager);
+		Vector2 pixelCoord = new Vector2(677f, 228f);
+		_sprite = spriteManager.AddSprite(base.gameObject, 1f, (int)pixelCoord.x, (int)pixelCoord.y, 83, 87, false);
 		base.transform.localScale = new Vector3(0f, 0f, 1f);
 	}
 	public virtual void Update()

@@ -13,21 +13,21 @@ public class Piranha : MonoBehaviour {
 	
 	// Use this for initialization
 	public virtual void Start () {
-		GameObject _spriteManagerObject = GameObject.Find(" SpriteManager");
-		var _spriteManager = _spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager;
+		GameObject spriteManagerObject = GameObject.Find(" SpriteManager");
+		var spriteManager = spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager;
 		
 		var closedMouthPixelCoords = new Vector2(1, 1353);
 		
-		_sprite = _spriteManager.AddSprite(gameObject, 2.5f, (int) closedMouthPixelCoords.x, (int) closedMouthPixelCoords.y, 201, 183, false);
+		_sprite = spriteManager.AddSprite(gameObject, 2.5f, (int) closedMouthPixelCoords.x, (int) closedMouthPixelCoords.y, 201, 183, false);
 		
 		_sprite.AddAnimation("biting", 2, 16, -1);
 		
 		_sprite.PlayAnim("biting");
 		
-		_openMouthCoords = _spriteManager.PixelCoordToUVCoord(closedMouthPixelCoords);
+		_openMouthCoords = spriteManager.PixelCoordToUVCoord(closedMouthPixelCoords);
 		
-		_spriteManager.MoveInfrontOf(_sprite, BackgroundHandler._waves[0]);
-		_spriteManager.MoveBehind(_sprite, BackgroundHandler._waves[0]);
+		spriteManager.MoveInfrontOf(_sprite, BackgroundHandler._waves[0]);
+		spriteManager.MoveBehind(_sprite, BackgroundHandler._waves[0]);
 		
 		Vector3 position = transform.position;
 		position.y = -3.5f;

@@ -6,7 +6,7 @@ public class SinusFloat : MonoBehaviour {
 
 	#region Variables
 
-	private float _pi;
+	private float _stepsPerRadian;
 	private float _timer;
 	private float _startY;
 	public float _speed;
@@ -18,7 +18,7 @@ public class SinusFloat : MonoBehaviour {
 	#region Constructor
 
 	public SinusFloat () {
-		_pi = 15.915494f;
+		_stepsPerRadian = 15.915494f;
 		_speed = 4;
 		_floatScale = 30;
 	}
@@ -33,7 +33,7 @@ public class SinusFloat : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		_timer = (_timer + Time.deltaTime * _speed * _pi) % 100;
+		_timer = (_timer + Time.deltaTime * _speed * _stepsPerRadian) % 100;
 
 		float rot = SinusLookup._values[Mathf.FloorToInt(_timer)] * _floatScale;
 		

@@ -11,20 +11,20 @@ public class SinusLookup : MonoBehaviour {
 	
 	public virtual void Awake () {
 		// create the lookup
-		int num = 100;
-		if (_values == null || _values.Length < num)
+		int size = 100;
+		if (_values == null || _values.Length < size)
 		{
-			_values = new float[num];
-			float c = 2f*Mathf.PI/num;
+			_values = new float[size];
+			float c = 2f*Mathf.PI/size;
 			
 			int r = 0;
-			if (num > 0)
+			if (size > 0)
 				do
 				{
 				
 					_values[r] = Mathf.Sin(c * r);
 					r++;
-				} while(r < num);
+				} while(r < size);
 		}
 		Destroy(gameObject);
 	}

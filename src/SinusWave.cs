@@ -6,7 +6,7 @@ public class SinusWave : MonoBehaviour {
 	
 	#region Variables
 	
-	private float _pi;
+	private float _stepsPerRadian;
 	private float _timer;
 	public float _normalSpeed;
 	public float _shakeSpeed;
@@ -19,7 +19,7 @@ public class SinusWave : MonoBehaviour {
 	#region Constructor
 	
 	public SinusWave () {
-		_pi = 15.915494f;
+		_stepsPerRadian = 15.915494f;
 		_normalSpeed = 4;
 		_shakeSpeed = 20;
 		_rotationScale = 30;
@@ -36,7 +36,7 @@ public class SinusWave : MonoBehaviour {
 	public virtual void Update () {
 		_speed = Mathf.Max(_speed - Time.deltaTime * 13, _normalSpeed);
 		
-		_timer = (_timer + Time.deltaTime * _speed * _pi) % 100;
+		_timer = (_timer + Time.deltaTime * _speed * _stepsPerRadian) % 100;
 
 		float rot = SinusLookup._values[Mathf.FloorToInt(_timer)] * _rotationScale;
 				

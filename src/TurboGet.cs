@@ -16,8 +16,8 @@ public class TurboGet : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find(" SpriteManager");
-		SpriteManager spriteManager = (gameObject.GetComponent("LinkedSpriteManager") as SpriteManager);
+		GameObject spriteManagerObject = GameObject.Find(" SpriteManager");
+		SpriteManager spriteManager = (spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager);
 		_sprite = spriteManager.AddSprite(base.gameObject, 2f * _scale, 430, 280, 143, 143, false);
 		_dir = base.transform.up;
 		QUANTITY++;

@@ -33,28 +33,28 @@ public class WaveMovement : MonoBehaviour
 		_camera = Camera.main.transform;
 		_baseY = _thisTransform.position.y;
 		_waveLoop = _waveOffset;
-		GameObject gameObject = GameObject.Find(" SpriteManager");
-		SpriteManager spriteManager = (gameObject.GetComponent("LinkedSpriteManager") as SpriteManager);
-		int num = 24;
-		float num2 = 1.08571434f;
-		int num3 = 0;
+		GameObject spriteManagerObject = GameObject.Find(" SpriteManager");
+		SpriteManager spriteManager = (spriteManagerObject.GetComponent("LinkedSpriteManager") as SpriteManager);
+		int spriteCount = 24;
+		float widthScale = 1.08571434f;
+		int i = 0;
 		Sprite sprite;
-		while (num3 < num)
+		while (i < spriteCount)
 		{
-			sprite = spriteManager.AddSprite(base.gameObject, _loop * num2, _loop * num2 * 1.254f * _waveHeightScale, 1816, 175, 138, 173, false);
-			sprite.SetOffset(new Vector3(_loop * ((float)(num >> 1) - (float)num3), 0f, 0f));
+			sprite = spriteManager.AddSprite(base.gameObject, _loop * widthScale, _loop * widthScale * 1.254f * _waveHeightScale, 1816, 175, 138, 173, false);
+			sprite.SetOffset(new Vector3(_loop * ((spriteCount >> 1) - i), 0f, 0f));
 			sprite.SetColor(_tintColor);
-			if (num3 == 0)
+			if (i == 0)
 			{
 				BackgroundHandler.addWave(sprite, _waveIndex);
 			}
-			num3++;
+			i++;
 		}
 	}
 	public virtual void Update()
 	{
 		_waveLoop = (_waveLoop + Time.deltaTime * _waveTimeScale) % 2f;
-		float num;
+		float x;
 		Vector3 position;
 		if (!(_waveLoop >= 1f))
 		{
@@ -78,11 +78,11 @@ public class WaveMovement : MonoBehaviour
 		}
 		if (_parallaxOffset != 0f)
 		{
-			num = Player.REAL_DELTA_X * _parallaxOffset;
+			x = Player.REAL_DELTA_X * _parallaxOffset;
 			position = _thisTransform.position;
-			position.x = _thisTransform.position.x + num;
+			position.x = _thisTransform.position.x + x;
 			_thisTransform.position = position;
-			_loopAlpha -= num;
+			_loopAlpha -= x;
 		}
 		if (Player.IS_TURBO)
 		{
