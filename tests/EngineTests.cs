@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// issue 2, 3, 4: achievements on PlayerPrefs, sprites of SimpleSpriteLoader, the boss message
+// achievements on PlayerPrefs, sprites of SimpleSpriteLoader, the boss message
 public class EngineTests
 {
 	[Fact]
