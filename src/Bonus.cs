@@ -42,8 +42,7 @@ public class Bonus 				 : MonoBehaviour
 
 	public virtual void destroy()
 	{
-		int y = 10;
-		transform.position = new Vector3(transform.position.x,y,transform.position.z);
+		transform.position = new Vector3(transform.position.x,10,transform.position.z);
 		gameObject.active = false;
 	}
 }

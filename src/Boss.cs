@@ -18,7 +18,7 @@ public class Boss 			 : MonoBehaviour
 		{
 			_flee = true;
 			gameObject.SendMessage("destroy");
-			Destroy(gameObject.GetComponent(typeof(Hazardous))as Hazardous);
+			Destroy(gameObject.GetComponent(typeof(Hazardous)));
 		}
 	}
 

@@ -4,8 +4,7 @@ public class GotoAppstoreOnClick : MonoBehaviour {
 
 	public virtual void clickedDown () {
 		
-		string url = "";
-		url = "https://market.android.com/details?id=se.zenvidor.robosurf";
+		string url = "https://market.android.com/details?id=se.zenvidor.robosurf";
 		Application.OpenURL(url);
 
 	}

@@ -33,9 +33,8 @@ public class Pause : MonoBehaviour {
 			if (renderer) renderer.enabled = true;
 			
 			if (_exitButton) {
-				float pos = _yExitButton;
 				Vector3 position = _exitButton.transform.position;
-				position.y = pos;
+				position.y = _yExitButton;
 				_exitButton.transform.position = position;
 			}
 		}
@@ -85,9 +84,8 @@ public class Pause : MonoBehaviour {
 		if (renderer) renderer.enabled = false;
 		
 		if (_exitButton) {
-			int pos = -50;
 			Vector3 position = _exitButton.transform.position;
-			position.y = pos;
+			position.y = -50;
 			_exitButton.transform.position = position;
 		}
 	}

@@ -24,15 +24,13 @@ public class ShrinkToDestroy : MonoBehaviour {
 		float newS = transform.localScale.x - _shrinkRate * Time.deltaTime;
 		
 		Vector3 s = transform.localScale;
-		float t;
 		
-		s.x = t = newS;
+		s.x = newS;
 		transform.localScale = s;
 
-		t = transform.localScale.x;
 		
 		s = transform.localScale;
-		s.y = t;
+		s.y = transform.localScale.x;
 		transform.localScale = s;
 		
 		if (transform.localScale.x <= 0)

@@ -151,7 +151,7 @@ public class Spawner : MonoBehaviour
             new SpawnPreset(3, 10, 10, 4, 0.3f, 0.2f, 1), 
             new SpawnPreset(3.5f, 0, 3, 2, 0, 0, 1.6f), 
             new SpawnPreset(3f, 0, 3, _spawnGridSize, 0.25f, 0.125f, 0.5f)});
-        _currentPreset = (_spawnPresets[0] as SpawnPreset);
+        _currentPreset = _spawnPresets[0];
         _lastGatePos = -1;
         _spawnGrid = (new int[_spawnGridSize]);
         for (int i = 0; i < _spawnGridSize; i++) {
@@ -168,7 +168,7 @@ public class Spawner : MonoBehaviour
     }
     
     public virtual void _Restart(MessageRestart message) {
-        _currentPreset = (_spawnPresets[0] as SpawnPreset);
+        _currentPreset = _spawnPresets[0];
         _presetsPassed = 0;
         _presetTimer = 0;
         _lastPreset = 0;
@@ -185,7 +185,7 @@ public class Spawner : MonoBehaviour
         _presetTimer = 0;
         if (Player.TEN_WAVES_MODE) {
             int preset = (_presetsPassed % _spawnPresets.Length);
-            _currentPreset = (_spawnPresets[preset] as SpawnPreset);
+            _currentPreset = _spawnPresets[preset];
         } else {
             int presetMin = 4;
             int index = Mathf.Min(((_spawnPresets.Length - presetMin)), Mathf.FloorToInt((_presetsPassed * 0.35f)));
@@ -193,7 +193,7 @@ public class Spawner : MonoBehaviour
             if (((offset + index) == _lastPreset)) {
                 offset = ((offset + 1) % presetMin);
             }
-            _currentPreset = (_spawnPresets[(offset + index)] as SpawnPreset);
+            _currentPreset = _spawnPresets[(offset + index)];
             _lastPreset = (offset + index);
         }
     }
@@ -383,7 +383,7 @@ public class Spawner : MonoBehaviour
         int gridSize = _spawnGrid.Length;
         int pos = (int)Mathf.Floor((UnityEngine.Random.value * gridSize));
         int abortCounter = 0;
-        while ((_spawnGrid[pos] != 0)) {
+        while ((_spawnGrid[pos] != GRID_EMPTY)) {
             pos = ((pos + 1) % gridSize);
             abortCounter++;
             if ((abortCounter > (gridSize + 1))) {
